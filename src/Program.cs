@@ -98,10 +98,9 @@ namespace AnnoyingSoftware
         }
         private static void CloseAppTimer(int seconds)
         {
-            // Subtracts the 500 ms "Initializing" pause so the total run matches the requested
-            // time, e.g. 10 s becomes a 9500 ms sleep. Math.Max keeps zero or negative input from
-            // giving a negative delay.
-            System.Threading.Thread.Sleep(Math.Max(0, seconds * 1000 - 500));
+            // The "Initializing" pause runs inside this sleep, so the whole requested time is
+            // slept here. Math.Max keeps zero or negative input from giving a negative delay.
+            System.Threading.Thread.Sleep(Math.Max(0, seconds * 1000));
             Environment.Exit(0);
         }
     }

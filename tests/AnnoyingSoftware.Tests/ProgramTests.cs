@@ -73,7 +73,7 @@ namespace AnnoyingSoftware.Tests
             }
             Assert.True(places.Count > 1);
             Finish(process);
-            Assert.InRange(clock.Elapsed.TotalSeconds, 2, 15);
+            Assert.InRange(clock.Elapsed.TotalSeconds, 3, 15);
         }
 
         [Fact]
