@@ -46,10 +46,13 @@ namespace AnnoyingSoftware
 
                 if (input == "START")
                 {
-                    Console.WriteLine("Type the amount of time you want to run the program for in seconds: ");
-
-                    // Non-numeric text throws here, ending the program.
-                    int userTime = Convert.ToInt32(Console.ReadLine());
+                    // Text that is not a whole number asks again; the end of input still counts as 0.
+                    int userTime;
+                    do
+                    {
+                        Console.WriteLine("Type the amount of time you want to run the program for in seconds: ");
+                    }
+                    while (!int.TryParse(Console.ReadLine() ?? "0", out userTime));
                     // The timer starts before the pause below, so that pause counts toward the
                     // requested time.
                     Task.Run(() => CloseAppTimer(userTime));
