@@ -77,16 +77,10 @@ namespace AnnoyingSoftware.Tests
         }
 
         [Fact]
-        public void StartAsksAgainWhenTheTimeIsNotAWholeNumber()
+        public void StartAsksAgainWhenTheTimeIsNotAWholeNumberAndClosesAtOnceOnNegativeSeconds()
         {
             string prompt = "Type the amount of time you want to run the program for in seconds: \n";
             Assert.StartsWith(Banner + prompt + prompt + prompt, Finish(Start("start\nten\n\n-5\n")));
-        }
-
-        [Fact]
-        public void StartWithNegativeSecondsClosesAtOnce()
-        {
-            Finish(Start("start\n-5\n"));
         }
     }
 }
